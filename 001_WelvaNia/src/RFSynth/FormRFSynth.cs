@@ -48,7 +48,6 @@ namespace RFSynth
         {
             InitializeComponent();
             TeldenexDevice = new TeldenexDevice();
-            TeldenexDevice.TeldenexChanged += new TeldenexChangedEventHandler(TeldenexDevice_TeldenexChanged);
             isInitializedFromDevice = TeldenexDevice.Open();
 
             RFDeviceParameters parameters = TeldenexDevice.TeldenexState.RFDevParameters;
@@ -57,7 +56,9 @@ namespace RFSynth
             this.AttenuationBox.Name = "AttenuationBox";
             this.AttenuationBox.Validated += new System.EventHandler(this.AttenuationBox_Validated);
             this.Controls.Add(this.AttenuationBox);
-            // Gives the box its text before it can validate: it reads its error tag, first set when its text changes.
+            // Listens once the box exists, and gives the box its text before it can validate: it reads
+            // its error tag, first set when its text changes.
+            TeldenexDevice.TeldenexChanged += new TeldenexChangedEventHandler(TeldenexDevice_TeldenexChanged);
             TeldenexDevice_TeldenexChanged(this, new TeldenexChangedEventArgs(TeldenexDevice.TeldenexState));
             this.AttenuationBox.Enabled = this.RFButton.Enabled = this.loadProfileToolStripMenuItem.Enabled = this.saveProfileToolStripMenuItem.Enabled = isInitializedFromDevice;
         }
@@ -72,8 +73,7 @@ namespace RFSynth
                 return;
             }
             this.DeviceLabel.Text = "Model: " + state.RFDevParameters.VnxModel + "    Serial Number: " + state.RFDevParameters.VnxSerialNumber;
-            if (this.AttenuationBox != null)
-                this.AttenuationBox.Text = (state.PowerLevel[ch] / 10.0).ToString("0.0");
+            this.AttenuationBox.Text = (state.PowerLevel[ch] / 10.0).ToString("0.0");
             this.RFIndicator.State = state.RF_On[ch] ? OnOffState.On : OnOffState.Off;
             this.ProfileLabel.Text = String.Format("Profile: {0} points, dwell {1} ms, idle {2} ms", state.ProfileLength[ch], state.ProfileDwell[ch], state.ProfileIdle[ch]);
         }
