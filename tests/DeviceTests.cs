@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using FenriRix;
 using Xunit;
 
@@ -11,6 +12,17 @@ public class DeviceTests
         Environment.SetEnvironmentVariable("TELDENEX_DEVICES", "0");
         try { return run(); }
         finally { Environment.SetEnvironmentVariable("TELDENEX_DEVICES", null); }
+    }
+
+    // Answers with OK each message box that the run shows.
+    internal static void AnsweringMessageBoxes(Action run)
+    {
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += (sender, args) => { foreach (Form open in Application.OpenForms) if (open.Modal) { open.Close(); break; } };
+            timer.Start();
+            run();
+        }
     }
 
     [Fact]

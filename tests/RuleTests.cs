@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using RFSynth;
 using WelvaNia;
@@ -38,6 +39,21 @@ public class RuleTests
 
         Import(profileIO, "length=0\n");
         Assert.Equal(1u, profileIO.ProfileLength);
+
+        DeviceTests.AnsweringMessageBoxes(() => Import(profileIO, "dwell\n"));
+        Assert.Equal(1u, profileIO.DwellTime);
+    }
+
+    [Fact]
+    public void ImportProfileReadsAnExportedProfileWhateverTheLocale()
+    {
+        ProfileIO profileIO = new ProfileIO();
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Import(profileIO, "dwell=0.250\nlength=1\n2.5\n"); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(250u, profileIO.DwellTime);
+        Assert.Equal(2.5f, profileIO.Profile[0]);
     }
 
     [Fact]

@@ -39,6 +39,11 @@ public class WindowTests
             FenriRix.TeldenexDevice reread = new FenriRix.TeldenexDevice();
             reread.Open();
             Assert.Equal(335u, reread.TeldenexState.PowerLevel[0]);
+
+            form.Controls["AttenuationBox"].Text = "12.3";
+            DeviceTests.AnsweringMessageBoxes(() => form.ValidateChildren());
+            reread.Open();
+            Assert.Equal(125u, reread.TeldenexState.PowerLevel[0]);
         }
     }
 

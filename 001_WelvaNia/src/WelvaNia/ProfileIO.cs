@@ -38,7 +38,8 @@ namespace WelvaNia
                     if (lineInFile.StartsWith("dwell", StringComparison.InvariantCultureIgnoreCase)) //check for dwell time param
                     {
                         string[] comp = lineInFile.Split(new string[] { "=" }, 2, StringSplitOptions.None);
-                        bool b = double.TryParse(comp[1], out dDwell);
+                        Array.Resize(ref comp, 2); // a line without '=' has no value to read
+                        bool b = double.TryParse(comp[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dDwell);
                         // The value is kept only when it lies strictly between 0 and max_dwell
                         // seconds; otherwise the previous DwellTime stays. For example, 0.25
                         // becomes 250 ms.
@@ -58,7 +59,8 @@ namespace WelvaNia
                     else if (lineInFile.StartsWith("idle", StringComparison.InvariantCultureIgnoreCase)) //check for Idle time param
                     {
                         string[] comp = lineInFile.Split(new string[] { "=" }, 2, StringSplitOptions.None);
-                        bool b = double.TryParse(comp[1], out dIdle);
+                        Array.Resize(ref comp, 2); // a line without '=' has no value to read
+                        bool b = double.TryParse(comp[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dIdle);
                         if (dIdle > 0 && dIdle < (max_idle / 1000.0))
                         {
                             IdleTime = (uint)(dIdle * 1000.0);
@@ -73,7 +75,8 @@ namespace WelvaNia
                     else if (lineInFile.StartsWith("length", StringComparison.InvariantCultureIgnoreCase)) //check for length param
                     {
                         string[] comp = lineInFile.Split(new string[] { "=" }, 2, StringSplitOptions.None);
-                        bool b = double.TryParse(comp[1], out dlength);
+                        Array.Resize(ref comp, 2); // a line without '=' has no value to read
+                        bool b = double.TryParse(comp[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dlength);
                         // A fractional length is truncated, so 12.7 becomes 12. Zero, negative or
                         // unparsed values become 1.
                         if (dlength > 0 && dlength <= max_length)
@@ -97,7 +100,7 @@ namespace WelvaNia
                     }
                     else
                     {
-                        bool b = double.TryParse(lineInFile, out dvalue);
+                        bool b = double.TryParse(lineInFile, NumberStyles.Float, CultureInfo.InvariantCulture, out dvalue);
                         if (!b)
                         {
                             MessageBox.Show("Unable to read Profile Entry ", "Loading Profile", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -593,9 +593,9 @@ namespace RFSynth
                 }
                 else //m_Resolution = 0.5, round to 0.0, 0.5 or 1.0
                 {
-                    if (irem == 0.5)
+                    if (irem >= 0.25 && irem < 0.75)
                         dt = 0.5;
-                    else if (irem > 0.5)
+                    else if (irem >= 0.75)
                         dt = 1.0;
                     else
                         dt = 0.0;
@@ -703,6 +703,8 @@ namespace WelvaNia
                 brush.SurroundColors = new Color[] { Color.Gray };
 
             g.FillRectangle(brush, rect);
+            brush.Dispose();
+            graphPath.Dispose();
 
         }
 
