@@ -2,7 +2,7 @@
  * It simulates one single-channel attenuator in memory: attenuation 0.0 to 63.0 dB in 0.5 dB
  * steps (values in tenths of dB), RF on/off and a profile of up to 100 points. It reports one
  * attached device, or none when the environment variable TELDENEX_DEVICES is 0.
- * Built by 002_FenriRix/FenriRix.csproj into libTeldenexDriver.so. */
+ * Built by FenriRix/FenriRix.csproj into libTeldenexDriver.so. */
 #include <stdlib.h>
 #include <string.h>
 
