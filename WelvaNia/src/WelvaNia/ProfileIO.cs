@@ -137,8 +137,8 @@ namespace WelvaNia
             float didle;
             Stream f = File.Create(filename);
 
-            dvalue = (float)DwellTime / 1000.0f;
-            didle = (float)IdleTime / 1000.0f;
+            dvalue = DwellTime / 1000.0f;
+            didle = IdleTime / 1000.0f;
 
             StreamWriter Sw = new StreamWriter(f);
             try

@@ -547,23 +547,23 @@ namespace RFSynth
             }
             else
             {
-                switch ((int)err.Tag)
+                switch ((ErrorTags)err.Tag)
                 {
-                    case (int)(ErrorTags.NonNumericError):
+                    case ErrorTags.NonNumericError:
                         MessageBox.Show("Value entered is non-numeric. Last valid number will be used.", m_quantity, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         Text = m_SaveLastGoodText;
                         break;
-                    case (int)ErrorTags.OutOfRangeError:
+                    case ErrorTags.OutOfRangeError:
                         MessageBox.Show("Value entered is not within the valid range of " + m_strRange + ". Last valid value will be used.", m_quantity, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         Text = m_SaveLastGoodText;
                         break;
-                    case (int)ErrorTags.ResolutionOffLimitError:
-                    case (int)ErrorTags.ResolutionTooFineError:
+                    case ErrorTags.ResolutionOffLimitError:
+                    case ErrorTags.ResolutionTooFineError:
                         MessageBox.Show("Value will be rounded to be within resolution of " + m_Resolution.ToString("0.0") + ".", m_quantity, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         dVal = RoundToResolution(Text);
                         Text = dVal.ToString("0.0");
                         break;
-                    case (int)ErrorTags.NoError:
+                    case ErrorTags.NoError:
                         MessageBox.Show("Value entered is not valid. Last valid number will be used.", m_quantity, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         Text = m_SaveLastGoodText;
                         break;
