@@ -11,9 +11,9 @@ namespace FenriRix
         public TeldenexState TeldenexState;
 
         // Constructor
-        public TeldenexChangedEventArgs(TeldenexState ws)
+        public TeldenexChangedEventArgs(TeldenexState state)
         {
-            TeldenexState = ws;
+            TeldenexState = state;
         }
     }
 

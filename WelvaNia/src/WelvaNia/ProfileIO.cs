@@ -133,18 +133,18 @@ namespace WelvaNia
         public bool ExportProfile(string filename)
         {
             uint i;
-            float dvalue;
+            float ddwell;
             float didle;
             Stream f = File.Create(filename);
 
-            dvalue = DwellTime / 1000.0f;
+            ddwell = DwellTime / 1000.0f;
             didle = IdleTime / 1000.0f;
 
             StreamWriter Sw = new StreamWriter(f);
             try
             {
                 // Invariant culture with three decimals, so 250 ms is written as 0.250.
-                Sw.WriteLine("dwell=" + dvalue.ToString("F3", CultureInfo.InvariantCulture));
+                Sw.WriteLine("dwell=" + ddwell.ToString("F3", CultureInfo.InvariantCulture));
                 Sw.WriteLine("idle=" + didle.ToString("F3", CultureInfo.InvariantCulture));
                 Sw.WriteLine("length=" + ProfileLength.ToString("F0", CultureInfo.InvariantCulture));
 

@@ -579,27 +579,27 @@ namespace RFSynth
 
         private double RoundToResolution(string t)
         {
-            double dt, dpen, irem;
+            double dt, dwhole, dfraction;
             bool b = double.TryParse(t, out dt);
             if (b)
             {
-                dpen = Math.Truncate(dt);
-                irem = Math.Abs(dt - dpen);
+                dwhole = Math.Truncate(dt);
+                dfraction = Math.Abs(dt - dwhole);
                 if (m_Resolution < (0.5 - .0001)) //m_Resolution=0.0 or 0.25 - round to nearest 0.1
                 {
-                    dt = Math.Round(irem, 1, MidpointRounding.AwayFromZero);
-                    dt += dpen;
+                    dt = Math.Round(dfraction, 1, MidpointRounding.AwayFromZero);
+                    dt += dwhole;
                     return dt;
                 }
                 else //m_Resolution = 0.5, round to 0.0, 0.5 or 1.0
                 {
-                    if (irem >= 0.25 && irem < 0.75)
+                    if (dfraction >= 0.25 && dfraction < 0.75)
                         dt = 0.5;
-                    else if (irem >= 0.75)
+                    else if (dfraction >= 0.75)
                         dt = 1.0;
                     else
                         dt = 0.0;
-                    dt += dpen;
+                    dt += dwhole;
                     return dt;
                 }
             }
